@@ -154,7 +154,7 @@ public static class Module_SaveLoad
     {
         return Microsoft.VisualBasic.Conversion.Val(l.Replace(",", "."));
     }
-    static private int Val_Int(string l)
+    static internal int Val_Int(string l)
     {
         return Convert.ToInt32(Microsoft.VisualBasic.Conversion.Val(l));
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -20,6 +21,13 @@ public class FormTests
         return f;
     }
 
+    // Pumps the window's messages until the condition holds, five seconds at most.
+    internal static void Pump(Func<bool> until)
+    {
+        var end = DateTime.Now.AddSeconds(5);
+        while (!until() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+    }
+
     static Dictionary<string, string> ReadIni()
     {
         var d = new Dictionary<string, string>();
@@ -35,6 +43,7 @@ public class FormTests
         Assert.EndsWith(" - V1.0", f.Text);
         Assert.Equal(new Rectangle(40, 30, 300, 200), f.Bounds);
         Assert.Equal(new[] { 7, 8, 9 }, new[] { Module_SaveLoad.SlotTextOut, Module_SaveLoad.SlotStatus, Module_SaveLoad.SlotCommands });
+        Assert.Equal("7", f.txtSlotTextOut.Text);
         Assert.False(Module_SaveLoad.AutoClear);
 
         f.Left = 60;
