@@ -9,6 +9,8 @@ partial class Form1
     internal System.Windows.Forms.ComboBox cboLanguage;
     private System.Windows.Forms.Label lblLanguage;
     internal System.Windows.Forms.CheckBox chkRunning;
+    internal System.Windows.Forms.CheckBox chkClearWhenReceived;
+    private System.Windows.Forms.Timer timerCommands;
 
     private void InitializeComponent()
     {
@@ -21,6 +23,8 @@ partial class Form1
         this.cboLanguage = new System.Windows.Forms.ComboBox();
         this.lblLanguage = new System.Windows.Forms.Label();
         this.chkRunning = new System.Windows.Forms.CheckBox();
+        this.chkClearWhenReceived = new System.Windows.Forms.CheckBox();
+        this.timerCommands = new System.Windows.Forms.Timer();
         this.SuspendLayout();
         // lblSlotTextOut, txtSlotTextOut
         this.lblSlotTextOut.Location = new System.Drawing.Point(12, 15);
@@ -58,6 +62,14 @@ partial class Form1
         this.chkRunning.Text = "Start / Stop";
         this.chkRunning.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
         this.chkRunning.CheckedChanged += new System.EventHandler(this.chkRunning_CheckedChanged);
+        // chkClearWhenReceived
+        this.chkClearWhenReceived.Location = new System.Drawing.Point(12, 165);
+        this.chkClearWhenReceived.Size = new System.Drawing.Size(238, 24);
+        this.chkClearWhenReceived.Text = "Clear when received";
+        this.chkClearWhenReceived.CheckedChanged += new System.EventHandler(this.chkClearWhenReceived_CheckedChanged);
+        // timerCommands
+        this.timerCommands.Interval = 100;
+        this.timerCommands.Tick += new System.EventHandler(this.timerCommands_Tick);
         // Form1
         this.ClientSize = new System.Drawing.Size(270, 200);
         this.Controls.Add(this.lblSlotTextOut);
@@ -69,6 +81,7 @@ partial class Form1
         this.Controls.Add(this.lblLanguage);
         this.Controls.Add(this.cboLanguage);
         this.Controls.Add(this.chkRunning);
+        this.Controls.Add(this.chkClearWhenReceived);
         this.Name = "Form1";
         this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
         this.Load += new System.EventHandler(this.Form1_Load);

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 public partial class Form1 : Form
 {
     private SpeechRecognitionEngine Recognizer;
+    private string LastCommand = "";
 
     public Form1()
     {
@@ -28,15 +29,18 @@ public partial class Form1 : Form
         if (!cboLanguage.Items.Contains(Module_SaveLoad.RecognitionLanguage)) cboLanguage.Items.Add(Module_SaveLoad.RecognitionLanguage);
         cboLanguage.SelectedItem = Module_SaveLoad.RecognitionLanguage;
         chkRunning.Checked = Module_SaveLoad.RecognitionRunning;
+        chkClearWhenReceived.Checked = Module_SaveLoad.AutoClear;
 
         Module_SaveLoad.EventsAreEnabled = true;
         if (Module_SaveLoad.RecognitionRunning) StartRecognition();
+        timerCommands.Start();
     }
 
     private void Form1_FormClosing(object sender, FormClosingEventArgs e)
     {
         Module_SaveLoad.Save_INI();
         Module_SaveLoad.EventsAreEnabled = false;
+        timerCommands.Stop();
         StopRecognition();
     }
 
@@ -60,6 +64,25 @@ public partial class Form1 : Form
         if (!Module_SaveLoad.EventsAreEnabled) return;
         Module_SaveLoad.RecognitionRunning = chkRunning.Checked;
         if (chkRunning.Checked) StartRecognition(); else StopRecognition();
+    }
+
+    private void chkClearWhenReceived_CheckedChanged(object sender, EventArgs e)
+    {
+        if (Module_SaveLoad.EventsAreEnabled) Module_SaveLoad.AutoClear = chkClearWhenReceived.Checked;
+    }
+
+    private void timerCommands_Tick(object sender, EventArgs e)
+    {
+        // A text acts once: emptied from the slot when AutoClear is on, else kept until it changes.
+        var text = PribevelStrings.ReadString(Module_SaveLoad.SlotCommands);
+        if (text == LastCommand) return;
+        if (Module_SaveLoad.AutoClear) PribevelStrings.WriteString(Module_SaveLoad.SlotCommands, "");
+        LastCommand = Module_SaveLoad.AutoClear ? "" : text;
+        switch (text.Trim().ToLowerInvariant())
+        {
+            case "start": chkRunning.Checked = true; break;
+            case "stop": chkRunning.Checked = false; break;
+        }
     }
 
     private void StartRecognition()

@@ -21,10 +21,10 @@ public class FormTests
         return f;
     }
 
-    // Pumps the window's messages until the condition holds, five seconds at most.
-    internal static void Pump(Func<bool> until)
+    // Pumps the window's messages until the condition holds, or for the seconds given at most.
+    internal static void Pump(Func<bool> until, double seconds = 5)
     {
-        var end = DateTime.Now.AddSeconds(5);
+        var end = DateTime.Now.AddSeconds(seconds);
         while (!until() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
     }
 
