@@ -44,17 +44,18 @@ public class FormTests
         Assert.Equal(new Rectangle(40, 30, 300, 200), f.Bounds);
         Assert.Equal(new[] { 7, 8, 9 }, new[] { Module_SaveLoad.SlotTextOut, Module_SaveLoad.SlotStatus, Module_SaveLoad.SlotCommands });
         Assert.Equal("7", f.txtSlotTextOut.Text);
-        Assert.False(Module_SaveLoad.AutoClear);
+        Assert.False(f.chkClearWhenReceived.Checked);
 
         f.Left = 60;
-        Module_SaveLoad.SlotCommands = 11;
+        f.txtSlotCommands.Text = "11";
+        f.chkClearWhenReceived.Checked = true;
         f.Close();
         var saved = ReadIni();
         Assert.Equal("60", saved["Form1_Left"]);
         Assert.Equal("30", saved["Form1_Top"]);
         Assert.Equal("it-IT", saved["Language"]);
         Assert.Equal("11", saved["SlotCommands"]);
-        Assert.Equal("False", saved["ClearWhenReceived"]);
+        Assert.Equal("True", saved["ClearWhenReceived"]);
     }
 
     [Fact]
