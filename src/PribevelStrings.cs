@@ -14,9 +14,9 @@ public static class PribevelStrings
         // hides older, longer text.
         byte[] ByteArray = Encoding.Unicode.GetBytes(Text + "\0\0");
 
-        MMFS[Slot] = MemoryMappedFile.CreateOrOpen("PribevelSS" + Slot.ToString(), 200009, MemoryMappedFileAccess.ReadWrite);
-        BinaryWriter wri = new BinaryWriter(MMFS[Slot].CreateViewStream(0, 200009));
-        wri.Write(ByteArray);
+        if (MMFS[Slot] == null) MMFS[Slot] = MemoryMappedFile.CreateOrOpen("PribevelSS" + Slot.ToString(), 200009, MemoryMappedFileAccess.ReadWrite);
+        using (BinaryWriter wri = new BinaryWriter(MMFS[Slot].CreateViewStream(0, 200009)))
+            wri.Write(ByteArray);
     }
 
     public static string ReadString(int Slot)
@@ -25,8 +25,9 @@ public static class PribevelStrings
 
         // Falls back to creating the map, which starts zero-filled, so an unwritten slot reads as
         // empty.
-        try { MMFS[Slot] = MemoryMappedFile.OpenExisting("PribevelSS" + Slot.ToString(), MemoryMappedFileRights.ReadWrite); }
-        catch { MMFS[Slot] = MemoryMappedFile.CreateOrOpen("PribevelSS" + Slot.ToString(), 200009, MemoryMappedFileAccess.ReadWrite); }
+        if (MMFS[Slot] == null)
+            try { MMFS[Slot] = MemoryMappedFile.OpenExisting("PribevelSS" + Slot.ToString(), MemoryMappedFileRights.ReadWrite); }
+            catch { MMFS[Slot] = MemoryMappedFile.CreateOrOpen("PribevelSS" + Slot.ToString(), 200009, MemoryMappedFileAccess.ReadWrite); }
 
         MemoryMappedViewAccessor stream = MMFS[Slot].CreateViewAccessor();
         IntPtr h = stream.SafeMemoryMappedViewHandle.DangerousGetHandle();

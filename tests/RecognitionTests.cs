@@ -55,5 +55,10 @@ public class RecognitionTests
         Assert.Equal("", Slot(501));
         Assert.Equal("", Slot(-1));
         Assert.Equal("", Slot(1000));
+
+        // Each write's view is released: the process's mappings do not grow with writes.
+        int maps = File.ReadAllLines("/proc/self/maps").Length;
+        for (int i = 0; i < 100; i++) PribevelStrings.WriteString(500, "short");
+        Assert.True(File.ReadAllLines("/proc/self/maps").Length < maps + 10);
     }
 }
