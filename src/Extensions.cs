@@ -93,7 +93,7 @@ public static class Extensions
         {
             CursorPositionOld = Cursor.Position;
 
-            var DeltaYnow = (int)(Cursor.Position.Y - _EditingPos.Y);
+            var DeltaYnow = Cursor.Position.Y - _EditingPos.Y;
             var Abs = Math.Abs(DeltaYnow);
             var Sign = Math.Sign(DeltaYnow);
 
@@ -171,7 +171,7 @@ public static class Extensions
 
     private static double Val_Double(string s)
     {
-        return (double)(Microsoft.VisualBasic.Conversion.Val(s.Replace(",", ".")));
+        return Microsoft.VisualBasic.Conversion.Val(s.Replace(",", "."));
     }
 
     private static Point CursorPositionOld;

@@ -80,9 +80,8 @@ public static class Module_SaveLoad
     {
         foreach (var s in Screen.AllScreens) SB = Rectangle.Union(SB, s.WorkingArea);
     }
-    private static void EnsureFormCompletelyVisible(Form frm)
+    private static void EnsureFormCompletelyVisible(Form fr)
     {
-        var fr = frm;
         // Size is clamped before position so the Right and Bottom checks use the final size; Left
         // and Top come last and win.
         fr.Width = Math.Min(fr.Width, SB.Width);
@@ -94,9 +93,8 @@ public static class Module_SaveLoad
         fr.Left = Math.Max(fr.Left, SB.Left);
         fr.Top = Math.Max(fr.Top, SB.Top);
     }
-    private static void EnsureFormVisible(Form frm)
+    private static void EnsureFormVisible(Form fr)
     {
-        var fr = frm;
         fr.Width = Math.Min(fr.Width, SB.Width);
         fr.Height = Math.Min(fr.Height, SB.Height);
         fr.Width = Math.Max(fr.Width, 32);
@@ -235,24 +233,23 @@ public static class Module_SaveLoad
             while (!fi.EndOfStream)
             {
                 line = fi.ReadLine();
-                var line3 = line;
-                switch (Module_SaveLoad.ExtractParamName(ref line3))
+                switch (ExtractParamName(ref line))
                 {
-                    case "Form1_Top": Application.OpenForms["Form1"].Top = Val_Int(line3); break;
-                    case "Form1_Left": Application.OpenForms["Form1"].Left = Val_Int(line3); break;
-                    case "Form1_Width": Application.OpenForms["Form1"].Width = Val_Int(line3); break;
-                    case "Form1_Height": Application.OpenForms["Form1"].Height = Val_Int(line3); break;
-                    case "Form1_WindowState": Application.OpenForms["Form1"].WindowState = (FormWindowState)Microsoft.VisualBasic.Conversion.Val(line3); break;
+                    case "Form1_Top": Application.OpenForms["Form1"].Top = Val_Int(line); break;
+                    case "Form1_Left": Application.OpenForms["Form1"].Left = Val_Int(line); break;
+                    case "Form1_Width": Application.OpenForms["Form1"].Width = Val_Int(line); break;
+                    case "Form1_Height": Application.OpenForms["Form1"].Height = Val_Int(line); break;
+                    case "Form1_WindowState": Application.OpenForms["Form1"].WindowState = (FormWindowState)Microsoft.VisualBasic.Conversion.Val(line); break;
 
-                    case "Language": RecognitionLanguage = line3; break;
+                    case "Language": RecognitionLanguage = line; break;
                     // Only the exact text "True", as written by bool.ToString, sets true.
-                    case "RecognitionRunning": RecognitionRunning = (line3=="True"); break;
+                    case "RecognitionRunning": RecognitionRunning = (line=="True"); break;
 
-                    case "SlotTextOut": SlotTextOut = Val_Int(line3); break;
-                    case "SlotStatus": SlotStatus = Val_Int(line3); break;
-                    case "SlotCommands": SlotCommands = Val_Int(line3); break;
+                    case "SlotTextOut": SlotTextOut = Val_Int(line); break;
+                    case "SlotStatus": SlotStatus = Val_Int(line); break;
+                    case "SlotCommands": SlotCommands = Val_Int(line); break;
 
-                    case "ClearWhenReceived": AutoClear = (line3 == "True"); break;
+                    case "ClearWhenReceived": AutoClear = (line == "True"); break;
                 }
             }
             fi.Close();
