@@ -46,17 +46,17 @@ public static class Module_SaveLoad
 
     static public string GetVersionString()
     {
-        var VVV = Assembly.GetExecutingAssembly().GetName().Version.ToString().Split('.');
-        var VVV_String = VVV[0] + "." + VVV[1];
-        if (VVV[2] != "0")
+        var Parts = Assembly.GetExecutingAssembly().GetName().Version.ToString().Split('.');
+        var VersionString = Parts[0] + "." + Parts[1];
+        if (Parts[2] != "0")
         {
-            VVV_String += "." + VVV[2];
-            if (VVV[3] != "0")
+            VersionString += "." + Parts[2];
+            if (Parts[3] != "0")
             {
-                VVV_String += "." + VVV[3];
+                VersionString += "." + Parts[3];
             }
         }
-        return VVV_String;
+        return VersionString;
     }
 
     public static bool FileExists(string fileName)

@@ -29,11 +29,11 @@ public static class PribevelStrings
             try { MMFS[Slot] = MemoryMappedFile.OpenExisting("PribevelSS" + Slot.ToString(), MemoryMappedFileRights.ReadWrite); }
             catch { MMFS[Slot] = MemoryMappedFile.CreateOrOpen("PribevelSS" + Slot.ToString(), 200009, MemoryMappedFileAccess.ReadWrite); }
 
-        MemoryMappedViewAccessor stream = MMFS[Slot].CreateViewAccessor();
-        IntPtr h = stream.SafeMemoryMappedViewHandle.DangerousGetHandle();
+        MemoryMappedViewAccessor accessor = MMFS[Slot].CreateViewAccessor();
+        IntPtr h = accessor.SafeMemoryMappedViewHandle.DangerousGetHandle();
         if (h == IntPtr.Zero) return "";
         string S = Marshal.PtrToStringUni(h);
-        stream.Dispose();
+        accessor.Dispose();
         return S;
     }
 }
